@@ -271,7 +271,7 @@ namespace EETTestClient2
             }
             catch (Exception e)
             {
-                String strMessage = "Nepodařilo se uložit soubor s číslem poslední účtenky do TXT souboru: 'lastReceiptTXTFileName'. " + e.Message;
+                String strMessage = "Nepodařilo se uložit soubor s číslem poslední účtenky do TXT souboru: '" + lastReceiptTXTFileName + "'. " + e.Message;
                 MessageBox.Show(strMessage, "Chyba ukládání čísla účtenky", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 saveTextToLogfile(strMessage);
             }
@@ -350,7 +350,7 @@ namespace EETTestClient2
                 receipt.DPHlow + " ; " +
                 receipt.DPHlow2 + " ; " +
                 receipt.DPHstandard + " ; " +
-                receipt.note.Replace('\n', '^').Replace(";", ",") + " ; " +
+                receipt.note.Replace('\n', '^').Replace('\r', '^').Replace("^^^", "^").Replace("^^", "^").Replace(";", ",") + " ; " +
                 receipt.FIK + " ; " +
                 receipt.BKP + " ; " +
                 receipt.PKP + " ; " +
