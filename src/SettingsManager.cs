@@ -73,9 +73,10 @@ namespace EETTestClient2
                 // pokud existuje soubor, tak se pokusím o jeho načtení do datové struktury smallSettings
                 if (File.Exists(tFileName))
                 {
-                    FileStream tReader = new FileStream(tFileName, FileMode.Open);
-                    smallSettings = (SmallSettingsStruct)myXMLSerializer_Small.Deserialize(tReader);
-                    tReader.Close();
+                    using (FileStream tReader = new FileStream(tFileName, FileMode.Open))
+                    {
+                        smallSettings = (SmallSettingsStruct)myXMLSerializer_Small.Deserialize(tReader);
+                    }
                 }
             }
             catch (Exception e)
@@ -117,9 +118,10 @@ namespace EETTestClient2
             {
                 if (File.Exists(settingsFileName))
                 {
-                    FileStream tReader = new FileStream(settingsFileName, FileMode.Open);
-                    settings = (SettingsStruct)myXMLSerializer.Deserialize(tReader);
-                    tReader.Close();
+                    using (FileStream tReader = new FileStream(settingsFileName, FileMode.Open))
+                    {
+                        settings = (SettingsStruct)myXMLSerializer.Deserialize(tReader);
+                    }
 
                     // volání funkce, která při načtení nastavení z XML souboru, který je z předešlé verze EET kasy
                     // nastaví nové proměnné, které ve starším XML souboru nejsou
@@ -146,7 +148,7 @@ namespace EETTestClient2
                     {
                         settings.eetUrl = "https://prod.eet.cz:443/eet/services/EETServiceSOAP/v3";
                     }
-                    if (settings.SMTPport < 0)
+                    if (settings.SMTPport <= 0)
                     {
                         settings.SMTPport = 25;
                     }
@@ -369,22 +371,24 @@ namespace EETTestClient2
             try
             {
 
-                // The DIC and the receipt text go into the query string as they are, with no URL
-                // encoding, and the POST body is empty.
-                System.Net.HttpWebRequest webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(settings.pathToPhpServerForShowReceipt + "?DIC=" + settings.DIC + "&receipt=" + receiptText); //  Základ
+                // The DIC and the receipt text go URL-encoded into the query string, and the POST
+                // body is empty.
+                System.Net.HttpWebRequest webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(settings.pathToPhpServerForShowReceipt + "?DIC=" + System.Net.WebUtility.UrlEncode(settings.DIC) + "&receipt=" + System.Net.WebUtility.UrlEncode(receiptText)); //  Základ
 
                 webRequest.Method = "POST";
                 webRequest.ContentType = "application/x-www-form-urlencoded";
                 webRequest.ContentLength = 0;
                 // The timeout is in milliseconds: 15000 = 15 s.
                 webRequest.Timeout = 15000;  // Timeout 15 sec
-                System.Net.WebResponse webResponse = webRequest.GetResponse();
-                System.IO.Stream webStream = webResponse.GetResponseStream();
-                System.IO.StreamReader webReader = new System.IO.StreamReader(webStream);
-                string webString = webReader.ReadToEnd();
-                webReader.Close();
-                webStream.Close();
-                webResponse.Close();
+                string webString;
+                using (System.Net.WebResponse webResponse = webRequest.GetResponse())
+                {
+                    System.IO.Stream webStream = webResponse.GetResponseStream();
+                    System.IO.StreamReader webReader = new System.IO.StreamReader(webStream);
+                    webString = webReader.ReadToEnd();
+                    webReader.Close();
+                    webStream.Close();
+                }
                 // Only an exact "OK" body counts as success. Any other reply, including "OK"
                 // followed by a newline, shows an error.
                 if (webString != "OK")

@@ -21,7 +21,7 @@ namespace EETTestClient2.Tests
         }
 
         // Sends one receipt to a server that answers with reply; returns its query and the dialogs.
-        private NameValueCollection Send(string reply, out List<string> captions)
+        private NameValueCollection Send(string reply, string receiptText, out List<string> captions)
         {
             string url = FreeUrl();
             var listener = new HttpListener();
@@ -37,7 +37,7 @@ namespace EETTestClient2.Tests
             });
             manager.settings.pathToPhpServerForShowReceipt = url + "save_receipt.php";
             manager.settings.DIC = "CZ12345678";
-            captions = Dialogs(() => manager.sendReceiptToPhpServer("ID1-121Kc"));
+            captions = Dialogs(() => manager.sendReceiptToPhpServer(receiptText));
             var query = served.Result;
             listener.Close();
             return query;
@@ -47,18 +47,24 @@ namespace EETTestClient2.Tests
         public void OkReplyIsSuccess()
         {
             List<string> captions;
-            var query = Send("OK", out captions);
+            var query = Send("OK", "ID1-121Kc", out captions);
 
             Assert.Empty(captions);
             Assert.Equal("CZ12345678", query["DIC"]);
             Assert.Equal("ID1-121Kc", query["receipt"]);
+
+            // a receipt text with a note reaches the server whole
+            string text = "ID2 Kč 121\r\nA&B #3 + 50%";
+            query = Send("OK", text, out captions);
+            Assert.Empty(captions);
+            Assert.Equal(text, query["receipt"]);
         }
 
         [Fact]
         public void OtherReplyOrNoServerShowsError()
         {
             List<string> captions;
-            Send("OK\n", out captions);
+            Send("OK\n", "ID1-121Kc", out captions);
             Assert.Equal(new[] { "Chyba ukládání účtenky na www server" }, captions);
             Assert.Contains("Nepodařilo se uložit účtenku na www server", Log());
 
