@@ -47,16 +47,12 @@ namespace EETTestClient2.Tests
         public void OkReplyIsSuccess()
         {
             List<string> captions;
-            var query = Send("OK", "ID1-121Kc", out captions);
+            // a receipt text with a note reaches the server whole
+            string text = "ID1 Kč 121\r\nA&B #3 + 50%";
+            var query = Send("OK", text, out captions);
 
             Assert.Empty(captions);
             Assert.Equal("CZ12345678", query["DIC"]);
-            Assert.Equal("ID1-121Kc", query["receipt"]);
-
-            // a receipt text with a note reaches the server whole
-            string text = "ID2 Kč 121\r\nA&B #3 + 50%";
-            query = Send("OK", text, out captions);
-            Assert.Empty(captions);
             Assert.Equal(text, query["receipt"]);
         }
 
