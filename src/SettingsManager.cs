@@ -304,8 +304,8 @@ namespace EETTestClient2
         {
             // Receipt fields are separated by ';' and loadAllReceipts splits each line on ';', so
             // line breaks become '^' and semicolons become ',' to keep one receipt on one line
-            // with no stray field breaks. The second Replace('\n') has nothing left to match.
-            String tStr = "Poznámka: " + receipt.note.Replace('\n', '^').Replace('\n', '^').Replace('\r', '^').Replace(';', ',') + " ; ";
+            // with no stray field breaks.
+            String tStr = "Poznámka: " + receipt.note.Replace('\n', '^').Replace('\r', '^').Replace(';', ',') + " ; ";
             // A CRLF note gives "^^" and a lone CR or LF gives "^". Collapsing "^^^" first and
             // then "^^" turns one line break into a single '^'. For example "a\r\nb" becomes
             // "a^^b" and then "a^b".
