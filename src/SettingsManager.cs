@@ -479,7 +479,7 @@ namespace EETTestClient2
                     if(tStr == "") // Pokud se našlo prázdné místo, to znamená, že se jedná o verzi 2.1.9 a staří, kde se výše DPH neukládala, nutno tedy přepočítat ze Základu a procentní sazby DPH
                     {
                         decimal tPercentSazbaDPH = Convert.ToDecimal(getParamsValue("Snížená procentní sazba DPH:", splitedStr, "0"));
-                        newReceipt.DPHlow = Convert.ToDecimal(tPercentSazbaDPH * newReceipt.baseForAmountDPH_Low / 100);
+                        newReceipt.DPHlow = tPercentSazbaDPH * newReceipt.baseForAmountDPH_Low / 100;
                     }
                     else
                     {
@@ -494,7 +494,7 @@ namespace EETTestClient2
                     if (tStr == "") // Pokud se našlo prázdné místo, to znamená, že se jedná o verzi 2.1.9 a staří, kde se výše DPH neukládala, nutno tedy přepočítat ze Základu a procentní sazby DPH
                     {
                         decimal tPercentSazbaDPH = Convert.ToDecimal(getParamsValue("Základní procentní sazba DPH:", splitedStr, "0"));
-                        newReceipt.DPHstandard = Convert.ToDecimal(tPercentSazbaDPH * newReceipt.baseForAmountDPH_Standard / 100);
+                        newReceipt.DPHstandard = tPercentSazbaDPH * newReceipt.baseForAmountDPH_Standard / 100;
                     }
                     else
                     {
